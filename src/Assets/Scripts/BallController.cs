@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class BallController : MonoBehaviour {
+
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+        rigidbody.AddRelativeForce(Vector3.left * 1);
+    }
+
+    void OnTriggerEnter(Collider otherObject)
+    {
+        if (otherObject.gameObject.tag == "Player")
+        {
+            Destroy(this.gameObject);
+            PlayerController.LIVES -= 1;
+            MainCameraController.BALLS -= 1;
+        }
+    }
+
+    void OnBecameInvisible()
+    {
+        Destroy(this.gameObject);
+    }
+}
