@@ -99,7 +99,6 @@ public class BallsGenerator : MonoBehaviour
             else if (numberOfBombs == 2)
             {
                 Instantiate(multiBall, new Vector3(-rightMargin, 10, 0), transform.rotation);
-                MainCameraController.BALLS += 2;
             }
 
             else

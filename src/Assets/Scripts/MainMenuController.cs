@@ -30,7 +30,12 @@ public class MainMenuController : MonoBehaviour
         GUI.Label(new Rect(startX - 85, startY - 140, 150, 40), "Welcome to Shoot em!", colored_text);
 
         if (GUI.Button(new Rect(startX - 95, startY - 100, 150, 60), "New Game!"))
+        {
+            PlayerController.SCORE = 0;
+            PlayerController.LIVES = 3;
+            MainCameraController.LEVEL = 1;
             Application.LoadLevel(2);
+        }
 
         if (GUI.Button(new Rect(startX - 95, startY - 30, 150, 60), "View Score"))
             Application.LoadLevel(1);
