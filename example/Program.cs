@@ -33,7 +33,7 @@ public static class Program
     {
         var words = line.Split(' ', 2);
         var text = words.Length > 1 ? words[1] : "";
-        int frames = int.TryParse(text, out frames) ? frames : 1;
+        int frames = words[0] is "left" or "right" or "wait" && int.TryParse(text, out frames) ? frames : 1;
         for (int i = 0; i < frames && !Engine.quit; i++)
         {
             if (words[0] == "click")

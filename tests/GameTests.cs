@@ -81,19 +81,16 @@ public class GameTests
         Assert.Equal((2, 9), (PlayerController.LIVES, MainCameraController.BALLS));
         Assert.True(At("Ball").x < 5);
 
-        Random.seed = 1;
-        MainCameraController.LEVEL = 2;
-        Engine.Load(2);
-        Play("wait 51");
-        Assert.NotNull(GameObject.Find("Bomb"));
-        Assert.Equal(19, MainCameraController.BALLS);
-
-        Random.seed = 32;
-        MainCameraController.LEVEL = 3;
-        Engine.Load(2);
-        Play("wait 101");
-        Assert.NotNull(GameObject.Find("MultiBall"));
-        Assert.Equal(30, MainCameraController.BALLS);
+        // The seeds make the first throw a bomb at level 2, a multiball after 2 s at level 3.
+        foreach (var (level, seed, wait, thrown, balls) in new[] { (2, 1, "wait 51", "Bomb", 19), (3, 32, "wait 101", "MultiBall", 30) })
+        {
+            Random.seed = seed;
+            MainCameraController.LEVEL = level;
+            Engine.Load(2);
+            Play(wait);
+            Assert.NotNull(GameObject.Find(thrown));
+            Assert.Equal(balls, MainCameraController.BALLS);
+        }
     }
 
     [Fact]
