@@ -77,8 +77,13 @@ public class GameTests
         Assert.Null(GameObject.Find("Ball"));
         Play("wait");
         Assert.Equal((13.33, 10), (System.Math.Round(At("Ball").x, 2), At("Ball").y));
+
+        // A ball that leaves the screen is counted off; a bomb that touches the player is not, as its throw was.
+        var generator = GameObject.Find("BallsGenerator").GetComponent<BallsGenerator>();
+        Object.Instantiate(generator.ball, new Vector3(-12, 0, 0), default);
+        Object.Instantiate(generator.bomb, new Vector3(3, 10, 0), default);
         Play("wait 270");
-        Assert.Equal((2, 9), (PlayerController.LIVES, MainCameraController.BALLS));
+        Assert.Equal((1, 8), (PlayerController.LIVES, MainCameraController.BALLS));
         Assert.True(At("Ball").x < 5);
 
         // The seeds make the first throw a bomb at level 2, a multiball after 2 s at level 3.

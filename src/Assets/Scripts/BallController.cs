@@ -18,12 +18,15 @@ public class BallController : MonoBehaviour {
         {
             Destroy(this.gameObject);
             PlayerController.LIVES -= 1;
-            MainCameraController.BALLS -= 1;
+            if (gameObject.tag != "Bomb")
+                MainCameraController.BALLS -= 1;
         }
     }
 
     void OnBecameInvisible()
     {
         Destroy(this.gameObject);
+        if (gameObject.tag != "Bomb")
+            MainCameraController.BALLS -= 1;
     }
 }

@@ -27,7 +27,7 @@ public class MainCameraController : MonoBehaviour {
             Application.LoadLevel(4);
 
         if (BALLS <= 0)
-            Application.LoadLevel(4);
+            Application.LoadLevel(3);
 	}
  
 	void OnGUI() {
