@@ -1,17 +1,10 @@
-using System;
-
 using UnityEngine;
 
-[Serializable]
 public class EndGameController : MonoBehaviour
 {
     public string playerName;
 
     public string savedName;
-
-    public EndGameController()
-    {
-    }
 
     public virtual void Start()
     {
@@ -23,10 +16,8 @@ public class EndGameController : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        var guiX = default(float);
-        var guiY = default(float);
-        guiX = Camera.main.WorldToScreenPoint(new Vector3(0, 0, 0)).x;
-        guiY = Camera.main.WorldToScreenPoint(new Vector3(0, 0, 0)).y;
+        float guiX = Camera.main.WorldToScreenPoint(new Vector3(0, 0, 0)).x;
+        float guiY = Camera.main.WorldToScreenPoint(new Vector3(0, 0, 0)).y;
         GUI.Label(new Rect(guiX - 150, guiY + 30, 50, 25), "Name:");
         playerName = GUI.TextArea(new Rect(guiX - 50, guiY + 30, 100, 25), playerName, 10);
         if (GUI.Button(new Rect(guiX - 150, guiY + 80, 200, 50), "Submit Score"))
@@ -37,8 +28,7 @@ public class EndGameController : MonoBehaviour
 
     public virtual void SaveName(string playerName, int score)
     {
-        var existingScore = default(int);
-        existingScore = PlayerPrefs.GetInt(playerName);
+        int existingScore = PlayerPrefs.GetInt(playerName);
         if (score > existingScore)
         {
             PlayerPrefs.SetInt(playerName, score);

@@ -1,14 +1,7 @@
-using System;
-
 using UnityEngine;
 
-[Serializable]
 public class WallController : MonoBehaviour
 {
-    public WallController()
-    {
-    }
-
     public virtual void Start()
     {
     }
