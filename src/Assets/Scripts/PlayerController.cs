@@ -35,21 +35,19 @@ public class PlayerController : MonoBehaviour
         amountToMoveHorizontal = speed * Input.GetAxis("Horizontal") * Time.deltaTime;
         transform.Translate(amountToMoveHorizontal, 0, 0);
 
-        if (!(transform.position.x >= leftMargin))
+        if (transform.position.x < leftMargin)
         {
-            float leftMargin2 = leftMargin;
             Vector3 tempVector = transform.position;
 
-            tempVector.x = leftMargin2;
+            tempVector.x = leftMargin;
             transform.position = tempVector;
         }
 
-        if (!(transform.position.x <= rightMargin))
+        if (transform.position.x > rightMargin)
         {
-            float rightMargin2 = rightMargin;
             Vector3 tempVector = transform.position;
 
-            tempVector.x = rightMargin2;
+            tempVector.x = rightMargin;
             transform.position = tempVector;
         }
 
