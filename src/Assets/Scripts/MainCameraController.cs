@@ -15,11 +15,11 @@ public class MainCameraController : MonoBehaviour {
 
         screenWidth = (int)Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height, 0)).x;
 
-        GameObject newProp = GameObject.Find("LeftWall");
-        newProp.transform.Translate(screenWidth + 18, 0, 0);
+        GameObject leftWall = GameObject.Find("LeftWall");
+        leftWall.transform.Translate(screenWidth + 18, 0, 0);
 
-        GameObject newProp2 = GameObject.Find("RightWall");
-        newProp2.transform.Translate(-screenWidth - 18, 0, 0);
+        GameObject rightWall = GameObject.Find("RightWall");
+        rightWall.transform.Translate(-screenWidth - 18, 0, 0);
     }
 	
 	void Update () {
